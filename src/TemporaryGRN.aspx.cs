@@ -16,6 +16,66 @@ namespace ASP
 {
     public partial class PharmacyStore_TemporaryGRN : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
     {
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnPrint;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _BtnConvert;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnNew;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnTc;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hdnLastPurchaseData;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnRecalBindRepeter;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _divFooterTools;
+        private global::System.Web.UI.WebControls.ImageButton _btnBatchClose;
+        private global::System.Web.UI.HtmlControls.HtmlTableCell _TdItemInformation;
+        private global::System.Web.UI.HtmlControls.HtmlTableCell _TdLastPurchaseDetails;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hdnBatchId;
+        private global::System.Web.UI.WebControls.Repeater _rptBatchdetails;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnAddBatchDetails;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _divBatchDetails;
+        private global::System.Web.UI.WebControls.ImageButton _BtnDirectStoreIssueClose;
+        private global::System.Web.UI.WebControls.DropDownList _ddlHospital;
+        private global::System.Web.UI.WebControls.DropDownList _ddltype;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtOutLet;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidOuCode;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidOucType;
+        private global::System.Web.UI.HtmlControls.HtmlTableRow _troutlet;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtStore;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidStore;
+        private global::System.Web.UI.HtmlControls.HtmlTableRow _trStore;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtIssuedBy;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtReceivedBy;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _BtsSaveDirectStoreIssue;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _BtnClose;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _DivDIrectIssue;
+        private global::System.Web.UI.HtmlControls.HtmlTextArea _txtCancelReason;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnOkCancel;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _divCancelReason;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _DivContents;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _DivPopUp;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hdnpoApprovalParameter;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _BtnRebindTax;
+        private global::System.Web.UI.UpdatePanel _UpdHome;
+        private global::System.Web.UI.HtmlControls.HtmlForm _form1;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _DivOfferItemSearch;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtDate;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtDated;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtGrnNo;
+        private global::System.Web.UI.HtmlControls.HtmlInputText _txtSupplierName;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidRateRount;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidTotalDecimal;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidQtyRound;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidtaxCalcBased;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidCesPercent;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _HidSupplierBasedItem;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidGrnSlno;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidGST;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidcgsttin;
+        private global::System.Web.UI.HtmlControls.HtmlInputHidden _hidigstin;
+        private global::System.Web.UI.HtmlControls.HtmlInputButton _btnDelete;
+        private global::System.Web.UI.HtmlControls.HtmlInputCheckBox _chkGstInterState;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _lblGstInterState;
+        private global::System.Web.UI.HtmlControls.HtmlGenericControl _DivGSTtaxDisplay;
+        private global::System.Web.UI.WebControls.Repeater _rptGrnItems;
+        private GeneralFunctions _genFun = new GeneralFunctions();
+        private string editmode;
 
         protected virtual global::System.Web.UI.HtmlControls.HtmlInputButton btnPrint
         {
@@ -580,6 +640,246 @@ namespace ASP
                 _form1 = value;
             }
         }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlGenericControl DivOfferItemSearch
+        {
+            get
+            {
+                return _DivOfferItemSearch;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _DivOfferItemSearch = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputText txtDate
+        {
+            get
+            {
+                return _txtDate;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _txtDate = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputText txtDated
+        {
+            get
+            {
+                return _txtDated;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _txtDated = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputText txtGrnNo
+        {
+            get
+            {
+                return _txtGrnNo;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _txtGrnNo = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputText txtSupplierName
+        {
+            get
+            {
+                return _txtSupplierName;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _txtSupplierName = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidRateRount
+        {
+            get
+            {
+                return _hidRateRount;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidRateRount = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidTotalDecimal
+        {
+            get
+            {
+                return _hidTotalDecimal;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidTotalDecimal = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidQtyRound
+        {
+            get
+            {
+                return _hidQtyRound;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidQtyRound = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidtaxCalcBased
+        {
+            get
+            {
+                return _hidtaxCalcBased;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidtaxCalcBased = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidCesPercent
+        {
+            get
+            {
+                return _hidCesPercent;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidCesPercent = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden HidSupplierBasedItem
+        {
+            get
+            {
+                return _HidSupplierBasedItem;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _HidSupplierBasedItem = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidGrnSlno
+        {
+            get
+            {
+                return _hidGrnSlno;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidGrnSlno = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidGST
+        {
+            get
+            {
+                return _hidGST;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidGST = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidcgsttin
+        {
+            get
+            {
+                return _hidcgsttin;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidcgsttin = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputHidden hidigstin
+        {
+            get
+            {
+                return _hidigstin;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _hidigstin = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputButton btnDelete
+        {
+            get
+            {
+                return _btnDelete;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _btnDelete = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlInputCheckBox chkGstInterState
+        {
+            get
+            {
+                return _chkGstInterState;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _chkGstInterState = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlGenericControl lblGstInterState
+        {
+            get
+            {
+                return _lblGstInterState;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _lblGstInterState = value;
+            }
+        }
+        protected virtual global::System.Web.UI.HtmlControls.HtmlGenericControl DivGSTtaxDisplay
+        {
+            get
+            {
+                return _DivGSTtaxDisplay;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _DivGSTtaxDisplay = value;
+            }
+        }
+        protected virtual global::System.Web.UI.WebControls.Repeater rptGrnItems
+        {
+            get
+            {
+                return _rptGrnItems;
+            }
+            [MethodImpl(MethodImplOptions.Synchronized)]
+            set
+            {
+                _rptGrnItems = value;
+            }
+        }
         protected global::System.Web.Profile.DefaultProfile Profile
         {
             get
@@ -864,6 +1164,229 @@ namespace ASP
             }
             s = s + "</table>";
             DivContents.InnerHtml = s.ToString();
+        }
+        /// <summary>
+        /// The signed-in user's rights on this screen: print and convert stay disabled without them.
+        /// </summary>
+        private void LoadSpecificRights()
+        {
+            DataTable dt = new PharmacyStoreBLL().GetSpecificRights(Session["UserId"], "TemporaryGRN");
+            btnPrint.Disabled = dt.Rows.Count == 0 || Operators.ConditionalCompareObjectNotEqual(dt.Rows[0]["print_right"], "Y", false);
+            BtnConvert.Disabled = dt.Rows.Count == 0 || Operators.ConditionalCompareObjectNotEqual(dt.Rows[0]["convert_right"], "Y", false);
+        }
+        private void InitializeRepeater()
+        {
+            rptGrnItems.DataSource = null;
+            rptGrnItems.DataBind();
+        }
+        private void InitializeBatchDetailsRepeater()
+        {
+            rptBatchdetails.DataSource = null;
+            rptBatchdetails.DataBind();
+        }
+        /// <summary>
+        /// The GST parameters come from the store parameter row that Page_Load keeps in ViewState.
+        /// </summary>
+        private void GetGRNbasedParameters()
+        {
+            DataTable dt = (DataTable)this.ViewState["params"];
+            if ((dt.Rows.Count > 0))
+            {
+                hidGST.Value = Conversions.ToString(dt.Rows[0]["psc_gst"]);
+                hidcgsttin.Value = Conversions.ToString(dt.Rows[0]["psc_gstin"]);
+                hidigstin.Value = Conversions.ToString(dt.Rows[0]["psc_igst"]);
+            }
+        }
+        private void LoadHospital()
+        {
+            ddlHospital.DataSource = new PharmacyStoreBLL().GetHospitals();
+            ddlHospital.DataBind();
+        }
+        /// <summary>
+        /// Fills the header of a saved receipt and binds its items, each with its own batches.
+        /// </summary>
+        private void LoadTempGrnDefault(string GrnSlno)
+        {
+            PharmacyStoreBLL bll = new PharmacyStoreBLL();
+            DataTable dt = bll.GetTempGrn(GrnSlno);
+            if ((dt.Rows.Count > 0))
+            {
+                txtGrnNo.Value = Conversions.ToString(dt.Rows[0]["grn_no"]);
+                txtDate.Value = Conversions.ToString(dt.Rows[0]["grn_date"]);
+                txtDated.Value = Conversions.ToString(dt.Rows[0]["dated"]);
+                txtSupplierName.Value = Conversions.ToString(dt.Rows[0]["supplier"]);
+                chkGstInterState.Checked = Operators.ConditionalCompareObjectEqual(dt.Rows[0]["interstate"], "Y", false);
+            }
+            DataTable dtItems = bll.GetTempGrnItems(GrnSlno);
+            DataTable dtBatch = bll.GetTempGrnBatches(GrnSlno);
+            rptGrnItems.DataSource = dtItems;
+            rptGrnItems.DataBind();
+            foreach (RepeaterItem item in rptGrnItems.Items)
+            {
+                Repeater Batch = (Repeater)item.FindControl("rptBatchdetails");
+                Batch.DataSource = new DataView(dtBatch, "tgi_id = " + Conversions.ToString(dtItems.Rows[item.ItemIndex]["tgi_id"]), "", DataViewRowState.CurrentRows);
+                Batch.DataBind();
+            }
+        }
+        /// <summary>
+        /// A receipt whose direct store issue is saved can no longer be converted or deleted.
+        /// </summary>
+        private void checkTemPGrnIssued()
+        {
+            if (new PharmacyStoreBLL().GetDirectStoreIssue(hidGrnSlno.Value.Trim()).Rows.Count > 0)
+            {
+                BtnConvert.Disabled = true;
+                btnDelete.Disabled = true;
+                _genFun.RunScript(this, "alert('This temporary GRN has been issued');");
+            }
+        }
+        private void loadBatchDetails()
+        {
+            rptBatchdetails.DataSource = new PharmacyStoreBLL().GetTempGrnBatches(hidGrnSlno.Value.Trim());
+            rptBatchdetails.DataBind();
+        }
+        /// <summary>
+        /// The batch popup's rows as posted, one column for each input of the row.
+        /// </summary>
+        private DataTable GetPostedBatchDetails()
+        {
+            DataTable dt = new DataTable("rows");
+            foreach (string col in new string[] { "Batch", "ExpDate", "Qty", "Free", "Rate", "TaxPer", "TaxAmnt", "orgMRP", "MRP" })
+            {
+                dt.Columns.Add(col);
+            }
+            dt.Columns.Add("offer").DefaultValue = "N";
+            foreach (RepeaterItem ite in rptBatchdetails.Items)
+            {
+                DataRow dr = dt.NewRow();
+                for (int col = 0; col <= 8; col++)
+                {
+                    dr[col] = ((HtmlInputText)ite.FindControl("txt" + dt.Columns[col].ColumnName)).Value;
+                }
+                if (((CheckBox)ite.FindControl("chkofritemFooter")).Checked)
+                {
+                    dr["offer"] = "Y";
+                }
+                dt.Rows.Add(dr);
+            }
+            return dt;
+        }
+        private void BindBatchDetails(DataTable dt)
+        {
+            rptBatchdetails.DataSource = dt;
+            rptBatchdetails.DataBind();
+            _genFun.RunScript(this, "SetdivBatchDetails();");
+        }
+        protected void BtnConvert_ServerClick(object sender, System.EventArgs e)
+        {
+            DivDIrectIssue.Style["display"] = "block";
+            ddltype_SelectedIndexChanged(sender, e);
+        }
+        protected void btnNew_ServerClick(object sender, System.EventArgs e)
+        {
+            Response.Redirect(Request.Path);
+        }
+        protected void btnBatchClose_Click(object sender, ImageClickEventArgs e)
+        {
+            _genFun.RunScript(this, "$('#divBatchDetails').hide();");
+        }
+        protected void rptBatchdetails_ItemCommand(object source, RepeaterCommandEventArgs e)
+        {
+            DataTable dt = GetPostedBatchDetails();
+            dt.Rows.RemoveAt(e.Item.ItemIndex);
+            BindBatchDetails(dt);
+        }
+        /// <summary>
+        /// Ticks the offer checkbox of a batch row whose offer flag is set; the nested batch
+        /// repeaters of the item rows use this handler too.
+        /// </summary>
+        protected void rptBatchdetails_ItemDataBound(object sender, RepeaterItemEventArgs e)
+        {
+            ((CheckBox)e.Item.FindControl("chkofritemFooter")).Checked = Operators.ConditionalCompareObjectEqual(DataBinder.Eval(e.Item.DataItem, "offer"), "Y", false);
+        }
+        protected void btnAddBatchDetails_ServerClick(object sender, System.EventArgs e)
+        {
+            DataTable dt = GetPostedBatchDetails();
+            dt.Rows.Add(dt.NewRow());
+            BindBatchDetails(dt);
+        }
+        protected void BtnDirectStoreIssueClose_Click(object sender, ImageClickEventArgs e)
+        {
+            DivDIrectIssue.Style["display"] = "none";
+        }
+        protected void ddltype_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            trStore.Visible = Operators.CompareString(ddltype.SelectedValue, "S", false) == 0;
+            troutlet.Visible = !trStore.Visible;
+        }
+        /// <summary>
+        /// Finds the typed store or outlet among the chosen hospital's, then saves the direct store
+        /// issue of the open receipt; a name that is not found is only alerted.
+        /// </summary>
+        protected void BtsSaveDirectStoreIssue_ServerClick(object sender, System.EventArgs e)
+        {
+            PharmacyStoreBLL bll = new PharmacyStoreBLL();
+            DataTable dt;
+            if (trStore.Visible)
+            {
+                dt = bll.GetStore(ddlHospital.SelectedValue, txtStore.Value.Trim());
+            }
+            else
+            {
+                dt = bll.GetOutlet(ddlHospital.SelectedValue, txtOutLet.Value.Trim());
+            }
+            if (dt.Rows.Count == 0)
+            {
+                _genFun.RunScript(this, "alert('Enter a valid " + ddltype.SelectedItem.Text + "');");
+                return;
+            }
+            if (trStore.Visible)
+            {
+                hidStore.Value = Conversions.ToString(dt.Rows[0]["code"]);
+            }
+            else
+            {
+                hidOuCode.Value = Conversions.ToString(dt.Rows[0]["code"]);
+                hidOucType.Value = Conversions.ToString(dt.Rows[0]["ou_type"]);
+            }
+            bll.SaveDirectStoreIssue(hidGrnSlno.Value.Trim(), ddlHospital.SelectedValue, ddltype.SelectedValue, Conversions.ToString(dt.Rows[0]["code"]), txtIssuedBy.Value.Trim(), txtReceivedBy.Value.Trim());
+            DivDIrectIssue.Style["display"] = "none";
+            checkTemPGrnIssued();
+        }
+        protected void BtnClose_ServerClick(object sender, System.EventArgs e)
+        {
+            DivDIrectIssue.Style["display"] = "none";
+        }
+        protected void btnOkCancel_ServerClick(object sender, System.EventArgs e)
+        {
+            if (Strings.Len(Strings.Trim(txtCancelReason.Value)) == 0)
+            {
+                _genFun.RunScript(this, "alert('Enter the reason for cancelling');");
+                return;
+            }
+            new PharmacyStoreBLL().CancelTempGrn(hidGrnSlno.Value.Trim(), txtCancelReason.Value.Trim(), Session["UserId"]);
+            Response.Redirect(Request.Path);
+        }
+        /// <summary>
+        /// Recomputes the tax amount of every batch row of every item row from the MRP ("M") or
+        /// the purchase rate, then rebuilds the offer list with the new amounts.
+        /// </summary>
+        protected void BtnRebindTax_ServerClick(object sender, System.EventArgs e)
+        {
+            string baseInput = "txtRate";
+            if (Operators.CompareString(hidtaxCalcBased.Value, "M", false) == 0)
+            {
+                baseInput = "txtMRP";
+            }
+            foreach (RepeaterItem item in rptGrnItems.Items)
+            {
+                foreach (RepeaterItem ite in ((Repeater)item.FindControl("rptBatchdetails")).Items)
+                {
+                    double amount = Conversion.Val(((HtmlInputText)ite.FindControl(baseInput)).Value.Trim()) * Conversion.Val(((HtmlInputText)ite.FindControl("txtQty")).Value.Trim()) * Conversion.Val(((HtmlInputText)ite.FindControl("txtTaxPer")).Value.Trim()) / 100;
+                    ((HtmlInputText)ite.FindControl("txtTaxAmnt")).Value = Conversions.ToString(Math.Round(amount, Conversions.ToInteger(hidQtyRound.Value)));
+                }
+            }
+            loadofferitem();
         }
     }
 }
