@@ -1279,7 +1279,7 @@ namespace ASP
         }
         protected void BtnConvert_ServerClick(object sender, System.EventArgs e)
         {
-            DivDIrectIssue.Style["display"] = "block";
+            DivDIrectIssue.Attributes["style"] = "display:block";
             ddltype_SelectedIndexChanged(sender, e);
         }
         protected void btnNew_ServerClick(object sender, System.EventArgs e)
@@ -1312,7 +1312,7 @@ namespace ASP
         }
         protected void BtnDirectStoreIssueClose_Click(object sender, ImageClickEventArgs e)
         {
-            DivDIrectIssue.Style["display"] = "none";
+            DivDIrectIssue.Attributes["style"] = "display:none";
         }
         protected void ddltype_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -1350,12 +1350,12 @@ namespace ASP
                 hidOucType.Value = Conversions.ToString(dt.Rows[0]["ou_type"]);
             }
             bll.SaveDirectStoreIssue(hidGrnSlno.Value.Trim(), ddlHospital.SelectedValue, ddltype.SelectedValue, Conversions.ToString(dt.Rows[0]["code"]), txtIssuedBy.Value.Trim(), txtReceivedBy.Value.Trim());
-            DivDIrectIssue.Style["display"] = "none";
+            DivDIrectIssue.Attributes["style"] = "display:none";
             checkTemPGrnIssued();
         }
         protected void BtnClose_ServerClick(object sender, System.EventArgs e)
         {
-            DivDIrectIssue.Style["display"] = "none";
+            DivDIrectIssue.Attributes["style"] = "display:none";
         }
         protected void btnOkCancel_ServerClick(object sender, System.EventArgs e)
         {
