@@ -1361,7 +1361,7 @@ namespace ASP
         {
             if (Strings.Len(Strings.Trim(txtCancelReason.Value)) == 0)
             {
-                _genFun.RunScript(this, "alert('Enter the reason for cancelling');");
+                _genFun.RunScript(this, "alert('Enter the reason for cancelling');$('#divCancelReason').show();");
                 return;
             }
             new PharmacyStoreBLL().CancelTempGrn(hidGrnSlno.Value.Trim(), txtCancelReason.Value.Trim(), Session["UserId"]);
