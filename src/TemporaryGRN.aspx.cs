@@ -1250,7 +1250,7 @@ namespace ASP
         /// </summary>
         private DataTable GetPostedBatchDetails()
         {
-            DataTable dt = new DataTable("rows");
+            DataTable dt = new DataTable();
             foreach (string col in new string[] { "Batch", "ExpDate", "Qty", "Free", "Rate", "TaxPer", "TaxAmnt", "orgMRP", "MRP" })
             {
                 dt.Columns.Add(col);

@@ -7,7 +7,10 @@ namespace Cylaza.Mediware.CAS.Core
 {
     public class PharmacyStoreBLL
     {
-        /// <summary>Runs the SQL with the values as parameters @p0, @p1, ... and returns the rows it reads.</summary>
+        /// <summary>
+        /// Runs the SQL with the values as parameters @p0, @p1, ... and returns the rows it reads, in
+        /// a named table, since a table kept in ViewState is serialised with its schema.
+        /// </summary>
         internal static DataTable Query(string sql, params object[] values)
         {
             using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["Pharmacy"].ConnectionString))
