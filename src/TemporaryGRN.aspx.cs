@@ -921,7 +921,7 @@ namespace ASP
                 if ((dtInvhospital.Rows.Count > 0))
                 {
                     // Rate rounding falls back to 3 decimals when the hospital setting is null;
-                    // total rounding is copied as it stands, with no fallback.
+                    // total rounding falls back to 2, as quantity rounding does below.
                     if (!Information.IsDBNull(dtInvhospital.Rows[0]["HON_INVENTORYDECIMAL"]))
                     {
                         hidRateRount.Value = Conversions.ToString(dtInvhospital.Rows[0]["HON_INVENTORYDECIMAL"]);
@@ -931,7 +931,14 @@ namespace ASP
                     {
                         hidRateRount.Value = Conversions.ToString(3);
                     }
-                    hidTotalDecimal.Value = Conversions.ToString(dtInvhospital.Rows[0]["HON_DECIMAL"]);
+                    if (!Information.IsDBNull(dtInvhospital.Rows[0]["HON_DECIMAL"]))
+                    {
+                        hidTotalDecimal.Value = Conversions.ToString(dtInvhospital.Rows[0]["HON_DECIMAL"]);
+                    }
+                    else
+                    {
+                        hidTotalDecimal.Value = Conversions.ToString(2);
+                    }
 
                 }
                 // Specific rights are applied before the edit or view branches run, so those
@@ -944,9 +951,8 @@ namespace ASP
                 if ((dt.Rows.Count > 0))
                 {
                     // This reads the hospital settings row, not the store parameters, even though
-                    // it sits under the store-parameter row check. If the hospital table came back
-                    // empty, row 0 would throw here.
-                    if (!Information.IsDBNull(dtInvhospital.Rows[0]["HON_DECIMAL"]))
+                    // it sits under the store-parameter row check; with no hospital row it falls back to 2.
+                    if ((dtInvhospital.Rows.Count > 0) && !Information.IsDBNull(dtInvhospital.Rows[0]["HON_DECIMAL"]))
                     {
                         hidQtyRound.Value = Conversions.ToString(dtInvhospital.Rows[0]["HON_DECIMAL"]);
                     }

@@ -21,6 +21,10 @@ public class NewReceiptTests
         Assert.Equal("SetdivBatchDetails();EnableGSTfields();EnableIGSTfields(); $('input[type=\"text\"]').attr('autocomplete', 'off'); Sys.Application.initialize", page.Script);
         Assert.Matches("<select name=\"ddlHospital\" id=\"ddlHospital\">\\s*<option value=\"1\">City Hospital</option>\\s*<option value=\"2\">Town Hospital</option>", page.Html);
         Assert.Equal(System.Net.HttpStatusCode.OK, page.Get("/node_modules/jquery/dist/jquery.min.js").Response.StatusCode);
+
+        Site.Db("UPDATE hospital_settings SET HON_DECIMAL = NULL");
+        try { Assert.Equal("2", Site.SignedIn("1", "1").Value("hidTotalDecimal")); }
+        finally { Site.Db("UPDATE hospital_settings SET HON_DECIMAL = 2"); }
     }
 
     [Fact]
