@@ -1104,10 +1104,7 @@ namespace ASP
         {
             int sno = 0;
             int looprows = 0;
-            string s = "";
-            looprows = 0;
-            sno = 0;
-            s = "<table style='width:100%;' cellspacing='0' cellpadding='0' class='CommonTable'>";
+            string s = "<table style='width:100%;' cellspacing='0' cellpadding='0' class='CommonTable'>";
             s = s + "<tr>";
             s = s + "<th style='font-weight:bold;'>" + "Sl#" + "</th>";
             s = s + "<th style='font-weight:bold;'>" + "Item Code" + "</th>";
@@ -1120,20 +1117,15 @@ namespace ASP
             s = s + "<th  style='text-align:right;font-weight:bold;'>" + "MRP" + "</th>";
             s = s + "<th  style='text-align:right;font-weight:bold;'>" + "Selling Rate" + "</th>";
             s = s + "</tr>";
-            int i = 0;
-            int loopitems = 0;
-            System.Web.UI.WebControls.Repeater Batch;
-            int loopTo = rptGrnItems.Items.Count - 1;
-            // The loop starts at i, which is always 0, so it visits every item row. Each item row
-            // holds its own nested batch repeater.
-            for (loopitems = i; loopitems <= loopTo; loopitems++)
+            // The loop visits every item row. Each item row holds its own nested batch repeater.
+            for (int loopitems = 0; loopitems < rptGrnItems.Items.Count; loopitems++)
             {
-                Batch = (Repeater)rptGrnItems.Items[loopitems].FindControl("rptBatchdetails");
+                Repeater Batch = (Repeater)rptGrnItems.Items[loopitems].FindControl("rptBatchdetails");
                 foreach (RepeaterItem ite in Batch.Items)
                 {
                     if (((CheckBox)ite.FindControl("chkofritemFooter")).Checked)
                     {
-                        sno = Conversions.ToInteger(sno + 1);
+                        sno = sno + 1;
                         s = s + "<tr>";
                         s = s + "<td>" + Conversions.ToString(sno) + "</td>";
                         s = s + "<td>" + HttpUtility.HtmlEncode(((HtmlInputText)rptGrnItems.Items[loopitems].FindControl("txtItemCode")).Value.Trim()) + "</td>";
@@ -1164,12 +1156,11 @@ namespace ASP
             // shown instead. Its colspan of 10 matches the ten header columns.
             if (looprows == 0)
             {
-                s = "";
                 s = "<table style='width:100%;' class='RulledTable'>";
                 s = s + "<tr><td colspan='10' style='text-align:center;'>No offer item found</td></tr>";
             }
             s = s + "</table>";
-            DivContents.InnerHtml = s.ToString();
+            DivContents.InnerHtml = s;
         }
         /// <summary>
         /// The signed-in user's rights on this screen: print and convert stay disabled without them.
