@@ -929,7 +929,7 @@ namespace ASP
                     }
                     else
                     {
-                        hidRateRount.Value = Conversions.ToString(3);
+                        hidRateRount.Value = "3";
                     }
                     if (!Information.IsDBNull(dtInvhospital.Rows[0]["HON_DECIMAL"]))
                     {
@@ -937,7 +937,7 @@ namespace ASP
                     }
                     else
                     {
-                        hidTotalDecimal.Value = Conversions.ToString(2);
+                        hidTotalDecimal.Value = "2";
                     }
 
                 }
@@ -958,7 +958,7 @@ namespace ASP
                     }
                     else
                     {
-                        hidQtyRound.Value = Conversions.ToString(2);
+                        hidQtyRound.Value = "2";
                     }
 
                     // "Y" means tax is calculated on MRP ("M"); any other value, including null,
@@ -1013,7 +1013,6 @@ namespace ASP
                     LoadTempGrnDefault(hidGrnSlno.Value.Trim());
                     loadBatchDetails();
                     btnPrint.Disabled = false;
-                    btnDelete.Disabled = true;
                     btnDelete.Disabled = true;
                     btnNew.Disabled = true;
                     chkGstInterState.Disabled = true;
