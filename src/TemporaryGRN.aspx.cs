@@ -1003,7 +1003,7 @@ namespace ASP
                     // The interstate checkbox is locked once a receipt exists, so the tax type of
                     // saved lines cannot change after the fact.
                     chkGstInterState.Disabled = true;
-                    checkTemPGrnIssued();
+                    checkTempGrnIssued();
                     _genFun.RunScript(this, "clickfirstrow();");
                 }
                 else if (!Information.IsNothing(Request["GrcSLNO"]) && Operators.CompareString(Request["Edit"], "V", false) == 0)
@@ -1036,10 +1036,10 @@ namespace ASP
                 // If the settings come back null, the ViewState key stays unset and the
                 // Conversions.ToBoolean call below receives null. In the VB runtime that gives
                 // false, so the hospital dropdown ends up disabled.
-                HospitalSettingsDto SetData = new SettingsBLL().GetHospitalSettings();
-                if (!Information.IsNothing(SetData))
+                HospitalSettingsDto hospitalSettings = new SettingsBLL().GetHospitalSettings();
+                if (!Information.IsNothing(hospitalSettings))
                 {
-                    this.ViewState["CentralHospital"] = SetData.CentralStore;
+                    this.ViewState["CentralHospital"] = hospitalSettings.CentralStore;
                 }
 
                 if (Conversions.ToBoolean(this.ViewState["CentralHospital"]))
@@ -1227,7 +1227,7 @@ namespace ASP
         /// <summary>
         /// A receipt whose direct store issue is saved can no longer be converted or deleted.
         /// </summary>
-        private void checkTemPGrnIssued()
+        private void checkTempGrnIssued()
         {
             if (new PharmacyStoreBLL().GetDirectStoreIssue(hidGrnSlno.Value.Trim()).Rows.Count > 0)
             {
@@ -1347,7 +1347,7 @@ namespace ASP
             }
             bll.SaveDirectStoreIssue(hidGrnSlno.Value.Trim(), ddlHospital.SelectedValue, ddltype.SelectedValue, Conversions.ToString(dt.Rows[0]["code"]), txtIssuedBy.Value.Trim(), txtReceivedBy.Value.Trim());
             DivDIrectIssue.Attributes["style"] = "display:none";
-            checkTemPGrnIssued();
+            checkTempGrnIssued();
         }
         protected void BtnClose_ServerClick(object sender, System.EventArgs e)
         {
