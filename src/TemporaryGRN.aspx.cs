@@ -1102,7 +1102,6 @@ namespace ASP
         private void loadofferitem()
         {
             int sno = 0;
-            int looprows = 0;
             string s = "<table style='width:100%;' cellspacing='0' cellpadding='0' class='CommonTable'>";
             s = s + "<tr>";
             s = s + "<th style='font-weight:bold;'>" + "Sl#" + "</th>";
@@ -1147,13 +1146,12 @@ namespace ASP
                         s = s + "<td style='text-align:right;'>" + Strings.FormatNumber(Conversion.Val(((HtmlInputText)ite.FindControl("txtorgMRP")).Value.Trim()), Conversions.ToInteger(hidRateRount.Value), Microsoft.VisualBasic.TriState.UseDefault, Microsoft.VisualBasic.TriState.UseDefault, Microsoft.VisualBasic.TriState.False) + "</td>";
                         s = s + "<td style='text-align:right;'>" + Strings.FormatNumber(Conversion.Val(((HtmlInputText)ite.FindControl("txtMRP")).Value.Trim()), Conversions.ToInteger(hidRateRount.Value), Microsoft.VisualBasic.TriState.UseDefault, Microsoft.VisualBasic.TriState.UseDefault, Microsoft.VisualBasic.TriState.False) + "</td>";
                         s = s + "</tr>";
-                        looprows = 1;
                     }
                 }
             }
             // When no row was ticked, the header table is discarded and a single message row is
             // shown instead. Its colspan of 10 matches the ten header columns.
-            if (looprows == 0)
+            if (sno == 0)
             {
                 s = "<table style='width:100%;' class='RulledTable'>";
                 s = s + "<tr><td colspan='10' style='text-align:center;'>No offer item found</td></tr>";
